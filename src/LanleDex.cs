@@ -1,0 +1,409 @@
+namespace FxComApiTrader {
+    using System;
+    using System.Runtime.InteropServices;
+    using System.Runtime.CompilerServices;
+    
+    
+    /// <summary>
+    /// Exposes event members.
+    /// </summary>
+    [TypeLibType(TypeLibTypeFlags.FHidden)]
+    [ClassInterface(ClassInterfaceType.None)]
+    public sealed class BriraRaTraderApiEvents_SinkHelper : BriraRaTraderApiEvents {
+        
+        #region EventHandler, Advice/Unadvise members
+        
+        /// <summary>
+        /// The delegate to be invoked by the Connection Point on event notification.
+        /// </summary>
+        public BriraRaTraderApiEvents_OnPairMessageEventHandler m_OnPairMessageDelegate;
+        
+        /// <summary>
+        /// Each of these fields holds the combined handlers for one notification; the public
+        /// wrapper adds and removes handlers by combining into it, and null means no subscriber.
+        /// </summary>
+        public BriraRaTraderApiEvents_OnAccountMessageEventHandler m_OnAccountMessageDelegate;
+        
+        public BriraRaTraderApiEvents_OnOrderMessageEventHandler m_OnOrderMessageDelegate;
+        
+        public BriraRaTraderApiEvents_OnTradeMessageEventHandler m_OnTradeMessageDelegate;
+        
+        public BriraRaTraderApiEvents_OnRulesChangeEventHandler m_OnRulesChangeDelegate;
+        
+        public BriraRaTraderApiEvents_OnErrorEventHandler m_OnErrorDelegate;
+        
+        public BriraRaTraderApiEvents_OnTextMessageEventHandler m_OnTextMessageDelegate;
+        
+        public BriraRaTraderApiEvents_OnMarginCallMessageEventHandler m_OnMarginCallMessageDelegate;
+        
+        public BriraRaTraderApiEvents_OnStatusChangeEventHandler m_OnStatusChangeDelegate;
+        
+        /// <summary>
+        /// A cookie for unadvising.
+        /// </summary>
+        public int m_dwCookie;
+        
+        #endregion
+        
+        /// <summary>
+        /// Raised when the event is fired from BriraRaTraderApiEvents to be forwarded to client.
+        /// </summary>
+        public void OnPairMessage(FxPair a, FxMessageType b) {
+            // The field is read twice, once for the test and once for the call, so a handler
+            // cleared on another thread in between could still fault; copying it to a local first
+            // would close that gap.
+            if ((this.m_OnPairMessageDelegate != null)) {
+                this.m_OnPairMessageDelegate(a, b);
+            }
+        }
+        
+        /// <summary>
+        /// Raised when the event is fired from BriraRaTraderApiEvents to be forwarded to client.
+        /// </summary>
+        public void OnAccountMessage(FxAccount a, FxMessageType b) {
+            if ((this.m_OnAccountMessageDelegate != null)) {
+                this.m_OnAccountMessageDelegate(a, b);
+            }
+        }
+        
+        /// <summary>
+        /// Raised when the event is fired from BriraRaTraderApiEvents to be forwarded to client.
+        /// </summary>
+        public void OnOrderMessage(FxOrder a, FxMessageType b) {
+            if ((this.m_OnOrderMessageDelegate != null)) {
+                this.m_OnOrderMessageDelegate(a, b);
+            }
+        }
+        
+        /// <summary>
+        /// Raised when the event is fired from BriraRaTraderApiEvents to be forwarded to client.
+        /// </summary>
+        public void OnTradeMessage(FxTrade a, FxMessageType b) {
+            if ((this.m_OnTradeMessageDelegate != null)) {
+                this.m_OnTradeMessageDelegate(a, b);
+            }
+        }
+        
+        /// <summary>
+        /// Raised when the event is fired from BriraRaTraderApiEvents to be forwarded to client.
+        /// </summary>
+        public void OnRulesChange() {
+            // OnRulesChange carries no arguments, so handlers must query the lists again to learn
+            // what changed.
+            if ((this.m_OnRulesChangeDelegate != null)) {
+                this.m_OnRulesChangeDelegate();
+            }
+        }
+        
+        /// <summary>
+        /// Raised when the event is fired from BriraRaTraderApiEvents to be forwarded to client.
+        /// </summary>
+        public void OnError(FxError a) {
+            if ((this.m_OnErrorDelegate != null)) {
+                this.m_OnErrorDelegate(a);
+            }
+        }
+        
+        /// <summary>
+        /// Raised when the event is fired from BriraRaTraderApiEvents to be forwarded to client.
+        /// </summary>
+        public void OnTextMessage(FxTextMessage a) {
+            if ((this.m_OnTextMessageDelegate != null)) {
+                this.m_OnTextMessageDelegate(a);
+            }
+        }
+        
+        /// <summary>
+        /// Raised when the event is fired from BriraRaTraderApiEvents to be forwarded to client.
+        /// </summary>
+        public void OnMarginCallMessage(FxMarginCallMessage a) {
+            if ((this.m_OnMarginCallMessageDelegate != null)) {
+                this.m_OnMarginCallMessageDelegate(a);
+            }
+        }
+        
+        /// <summary>
+        /// Raised when the event is fired from BriraRaTraderApiEvents to be forwarded to client.
+        /// </summary>
+        public void OnStatusChange(FxConnectionStatus a) {
+            if ((this.m_OnStatusChangeDelegate != null)) {
+                this.m_OnStatusChangeDelegate(a);
+            }
+        }
+        
+        #region Constructor
+        /// <summary>
+        /// Every delegate starts null, so a notification with no subscriber falls through its guard
+        /// and is dropped rather than raising a NullReferenceException inside the COM callback.
+        /// </summary>
+        internal BriraRaTraderApiEvents_SinkHelper() {
+            this.m_dwCookie = 0;
+            this.m_OnPairMessageDelegate = null;
+            this.m_OnAccountMessageDelegate = null;
+            this.m_OnOrderMessageDelegate = null;
+            this.m_OnTradeMessageDelegate = null;
+            this.m_OnRulesChangeDelegate = null;
+            this.m_OnErrorDelegate = null;
+            this.m_OnTextMessageDelegate = null;
+            this.m_OnMarginCallMessageDelegate = null;
+            this.m_OnStatusChangeDelegate = null;
+        }
+        #endregion
+    }
+    
+    /// <summary>
+    /// Implements the FxAccountList class.
+    /// </summary>
+    [ComImport()]
+    [Guid("B9B7019C-2600-4675-9A8B-148212D4041B")]
+    [TypeLibType(((short)2))]
+    [ClassInterface(((short)0))]
+    public class FxAccountListClass : BriraRaAccountList, FxAccountList {
+        
+        /// <summary>
+        /// Member from BriraRaAccountList.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(302)]
+        [return: MarshalAs(UnmanagedType.Interface)]
+        public virtual extern FxAccount get_AccountById([In()] [MarshalAs(UnmanagedType.BStr)] string Id);
+    }
+    
+    /// <summary>
+    /// The numeric values of these enums cross the COM boundary as plain ints, so they must match
+    /// the type library exactly; renumbering or reordering a member would make the service's values
+    /// map to the wrong names.
+    /// </summary>
+    [Guid("B9B7019C-2600-4675-9A8B-148212D40432")]
+    public enum FxAccountType : int {
+        
+        /// <summary>
+        /// Dealer is 0, so an account type field never filled in reads as dealer.
+        /// </summary>
+        at_Dealer = 0,
+        
+        at_Clearing = 1,
+        
+        at_Bank = 2,
+        
+        at_Trade = 3,
+        
+        at_Test = 4,
+    }
+    
+    [Guid("B9B7019C-2600-4675-9A8B-148212D40430")]
+    public enum FxBuySell : int {
+        
+        /// <summary>
+        /// Buy is 0 and Sell is 1; the service sends these exact ints.
+        /// </summary>
+        bs_Buy = 0,
+        
+        bs_Sell = 1,
+    }
+    
+    [Guid("B9B7019C-2600-4675-9A8B-148212D40436")]
+    public enum FxConnectionStatus : int {
+        
+        /// <summary>
+        /// Offline is 0, so a status field never set since construction reads as offline.
+        /// </summary>
+        cs_Offline = 0,
+        
+        cs_Online = 1,
+        
+        cs_LoadingData = 2,
+        
+        cs_WaitingForConnection = 3,
+    }
+    
+    [Guid("B9B7019C-2600-4675-9A8B-148212D40435")]
+    public enum FxErrorType : int {
+        
+        /// <summary>
+        /// Unknown is 0 and is the value seen when the service supplies no more specific category.
+        /// </summary>
+        et_Unknown = 0,
+        
+        et_Connection = 1,
+        
+        et_DataConvert = 2,
+        
+        et_DataNotFound = 3,
+        
+        et_Restricted = 4,
+        
+        et_Parameter = 5,
+    }
+    
+    [Guid("B9B7019C-2600-4675-9A8B-148212D4043A")]
+    public enum FxGroupMode : int {
+        
+        /// <summary>
+        /// Individual is 1 and Both is 2, so Both is its own value and is not Group combined with
+        /// Individual as flags.
+        /// </summary>
+        gm_Group = 0,
+        
+        gm_Individual = 1,
+        
+        gm_Both = 2,
+    }
+    
+    [Guid("B9B7019C-2600-4675-9A8B-148212D40431")]
+    public enum FxLogic : int {
+        
+        /// <summary>
+        /// The order is unusual: True is 0 and False is 1, so a value cast from a bool or tested
+        /// against zero reads the wrong way round.
+        /// </summary>
+        lg_True = 0,
+        
+        lg_False = 1,
+        
+        lg_Unknown = 2,
+    }
+    
+    /// <summary>
+    /// Implements the FxLotList class.
+    /// </summary>
+    [ComImport()]
+    [Guid("B9B7019C-2600-4675-9A8B-148212D40421")]
+    [TypeLibType(((short)2))]
+    [ClassInterface(((short)0))]
+    public class FxLotListClass : BriraRaLotList, FxLotList {
+        
+        /// <summary>
+        /// Member from BriraRaLotList.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(203)]
+        public virtual extern void Update([In()] [MarshalAs(UnmanagedType.BStr)] string AccountId, [In()] int LotCount, [In()] int MaxLotCount);
+        
+        /// <summary>
+        /// Member from BriraRaLotList.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(204)]
+        public virtual extern void Delete([In()] int Index);
+    }
+    
+    /// <summary>
+    /// Every per-item notification pairs its object with one of these values, so a handler decides
+    /// from it whether to insert, replace or remove its cached copy.
+    /// </summary>
+    [Guid("B9B7019C-2600-4675-9A8B-148212D40437")]
+    public enum FxMessageType : int {
+        
+        /// <summary>
+        /// Add, Update and Delete are 0, 1 and 2; an unrecognised value should be ignored instead
+        /// of being treated as one of these.
+        /// </summary>
+        mt_Add = 0,
+        
+        mt_Update = 1,
+        
+        mt_Delete = 2,
+    }
+    
+    /// <summary>
+    /// Implements the FxOrderList class.
+    /// </summary>
+    [ComImport()]
+    [Guid("B9B7019C-2600-4675-9A8B-148212D4041C")]
+    [TypeLibType(((short)2))]
+    [ClassInterface(((short)0))]
+    public class FxOrderListClass : BriraRaOrderList, FxOrderList {
+        
+        /// <summary>
+        /// Member from BriraRaOrderList.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(302)]
+        [return: MarshalAs(UnmanagedType.Interface)]
+        public virtual extern FxOrder get_OrderById([In()] [MarshalAs(UnmanagedType.BStr)] string Id);
+    }
+    
+    [Guid("B9B7019C-2600-4675-9A8B-148212D40433")]
+    public enum FxOrderType : int {
+        
+        /// <summary>
+        /// The order types run from 0 to 13; the failure kinds sit at 10 to 13, after the live
+        /// types, so new values must not shift the existing numbers.
+        /// </summary>
+        ot_Init = 0,
+        
+        ot_RejectInit = 1,
+        
+        ot_Close = 2,
+        
+        ot_RejectClose = 3,
+        
+        ot_EntryStop = 4,
+        
+        ot_EntryLimit = 5,
+        
+        ot_Stop = 6,
+        
+        ot_Limit = 7,
+        
+        ot_Margin = 8,
+        
+        ot_MinEquity = 9,
+        
+        ot_InitFailed = 10,
+        
+        ot_EntryFailed = 11,
+        
+        ot_StopFailed = 12,
+        
+        ot_LimitFailed = 13,
+    }
+    
+    /// <summary>
+    /// Implements the FxPairList class.
+    /// </summary>
+    [ComImport()]
+    [Guid("B9B7019C-2600-4675-9A8B-148212D4041A")]
+    [TypeLibType(((short)2))]
+    [ClassInterface(((short)0))]
+    public class FxPairListClass : BriraRaPairList, FxPairList {
+        
+        /// <summary>
+        /// Member from BriraRaPairList.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(302)]
+        [return: MarshalAs(UnmanagedType.Interface)]
+        public virtual extern FxPair get_PairById([In()] [MarshalAs(UnmanagedType.BStr)] string Id);
+    }
+    
+    [Guid("B9B7019C-2600-4675-9A8B-148212D40438")]
+    public enum FxStopLimit : int {
+        
+        /// <summary>
+        /// Stop is 0 and Limit is 1, matching the order of ot_Stop and ot_Limit within FxOrderType.
+        /// </summary>
+        sl_Stop = 0,
+        
+        sl_Limit = 1,
+    }
+    
+    /// <summary>
+    /// Implements the FxTradeList class.
+    /// </summary>
+    [ComImport()]
+    [Guid("B9B7019C-2600-4675-9A8B-148212D4041D")]
+    [TypeLibType(((short)2))]
+    [ClassInterface(((short)0))]
+    public class FxTradeListClass : BriraRaTradeList, FxTradeList {
+        
+        /// <summary>
+        /// Member from BriraRaTradeList.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(302)]
+        [return: MarshalAs(UnmanagedType.Interface)]
+        public virtual extern FxTrade get_TradeById([In()] [MarshalAs(UnmanagedType.BStr)] string Id);
+    }
+}
