@@ -31,4 +31,16 @@ namespace FxComApiTrader
 
     [System.Runtime.InteropServices.ComVisible(false)]
     public delegate void BriraRaTraderApiEvents_OnTradeMessageEventHandler([System.Runtime.InteropServices.In][System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] FxComApiTrader.FxTrade Trade, [System.Runtime.InteropServices.In] FxComApiTrader.FxMessageType MessageType);
+
+    [System.Runtime.InteropServices.ComVisible(false)]
+    public delegate void BriraRaTraderApiEvents_OnAccountMessageEventHandler([System.Runtime.InteropServices.In][System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] FxComApiTrader.FxAccount Account, [System.Runtime.InteropServices.In] FxComApiTrader.FxMessageType MessageType);
+
+    /// <summary>
+    /// Like the text-message callback, the error and margin-call callbacks pass no FxMessageType.
+    /// </summary>
+    [System.Runtime.InteropServices.ComVisible(false)]
+    public delegate void BriraRaTraderApiEvents_OnErrorEventHandler([System.Runtime.InteropServices.In][System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] FxComApiTrader.FxError Error);
+
+    [System.Runtime.InteropServices.ComVisible(false)]
+    public delegate void BriraRaTraderApiEvents_OnMarginCallMessageEventHandler([System.Runtime.InteropServices.In][System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] FxComApiTrader.FxMarginCallMessage Message);
 }

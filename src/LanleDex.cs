@@ -406,4 +406,138 @@ namespace FxComApiTrader {
         [return: MarshalAs(UnmanagedType.Interface)]
         public virtual extern FxTrade get_TradeById([In()] [MarshalAs(UnmanagedType.BStr)] string Id);
     }
+    
+    /// <summary>
+    /// The server's outgoing event interface, which each sink implements. Its IID must stay in
+    /// step with the one the event provider's Init builds, or the server finds no connection point.
+    /// </summary>
+    [ComImport()]
+    [Guid("B9B7019C-2600-4675-9A8B-148212D40402")]
+    public interface BriraRaTraderApiEvents {
+        
+        void OnPairMessage(FxPair a, FxMessageType b);
+        
+        void OnAccountMessage(FxAccount a, FxMessageType b);
+        
+        void OnOrderMessage(FxOrder a, FxMessageType b);
+        
+        void OnTradeMessage(FxTrade a, FxMessageType b);
+        
+        void OnRulesChange();
+        
+        void OnError(FxError a);
+        
+        void OnTextMessage(FxTextMessage a);
+        
+        void OnMarginCallMessage(FxMarginCallMessage a);
+        
+        void OnStatusChange(FxConnectionStatus a);
+    }
+    
+    /// <summary>
+    /// The nine notifications as .NET events. The runtime finds the event provider through this
+    /// attribute and creates it over the server object.
+    /// </summary>
+    [ComEventInterface(typeof(BriraRaTraderApiEvents), typeof(BriraRaTraderApiEvents_EventProvider))]
+    [ComVisible(false)]
+    public interface BriraRaTraderApiEvents_Event {
+        
+        event BriraRaTraderApiEvents_OnPairMessageEventHandler OnPairMessage;
+        
+        event BriraRaTraderApiEvents_OnAccountMessageEventHandler OnAccountMessage;
+        
+        event BriraRaTraderApiEvents_OnOrderMessageEventHandler OnOrderMessage;
+        
+        event BriraRaTraderApiEvents_OnTradeMessageEventHandler OnTradeMessage;
+        
+        event BriraRaTraderApiEvents_OnRulesChangeEventHandler OnRulesChange;
+        
+        event BriraRaTraderApiEvents_OnErrorEventHandler OnError;
+        
+        event BriraRaTraderApiEvents_OnTextMessageEventHandler OnTextMessage;
+        
+        event BriraRaTraderApiEvents_OnMarginCallMessageEventHandler OnMarginCallMessage;
+        
+        event BriraRaTraderApiEvents_OnStatusChangeEventHandler OnStatusChange;
+    }
+    
+    /// <summary>
+    /// The server's objects that the notifications carry; no member of them is called here.
+    /// </summary>
+    public interface FxPair {
+    }
+    
+    public interface FxOrder {
+    }
+    
+    public interface FxTrade {
+    }
+    
+    public interface FxAccount {
+    }
+    
+    public interface FxError {
+    }
+    
+    public interface FxTextMessage {
+    }
+    
+    public interface FxMarginCallMessage {
+    }
+    
+    /// <summary>
+    /// The interfaces that the list coclasses implement. Each BriraRa...List holds the members,
+    /// with the DispIds that the coclass repeats, and each Fx...List extends it.
+    /// </summary>
+    public interface BriraRaAccountList {
+        
+        [DispId(302)]
+        [return: MarshalAs(UnmanagedType.Interface)]
+        FxAccount get_AccountById([In()] [MarshalAs(UnmanagedType.BStr)] string Id);
+    }
+    
+    public interface FxAccountList : BriraRaAccountList {
+    }
+    
+    public interface BriraRaOrderList {
+        
+        [DispId(302)]
+        [return: MarshalAs(UnmanagedType.Interface)]
+        FxOrder get_OrderById([In()] [MarshalAs(UnmanagedType.BStr)] string Id);
+    }
+    
+    public interface FxOrderList : BriraRaOrderList {
+    }
+    
+    public interface BriraRaPairList {
+        
+        [DispId(302)]
+        [return: MarshalAs(UnmanagedType.Interface)]
+        FxPair get_PairById([In()] [MarshalAs(UnmanagedType.BStr)] string Id);
+    }
+    
+    public interface FxPairList : BriraRaPairList {
+    }
+    
+    public interface BriraRaTradeList {
+        
+        [DispId(302)]
+        [return: MarshalAs(UnmanagedType.Interface)]
+        FxTrade get_TradeById([In()] [MarshalAs(UnmanagedType.BStr)] string Id);
+    }
+    
+    public interface FxTradeList : BriraRaTradeList {
+    }
+    
+    public interface BriraRaLotList {
+        
+        [DispId(203)]
+        void Update([In()] [MarshalAs(UnmanagedType.BStr)] string AccountId, [In()] int LotCount, [In()] int MaxLotCount);
+        
+        [DispId(204)]
+        void Delete([In()] int Index);
+    }
+    
+    public interface FxLotList : BriraRaLotList {
+    }
 }
