@@ -48,39 +48,39 @@ namespace FxComApiTrader {
         /// <summary>
         /// Raised when the event is fired from BriraRaTraderApiEvents to be forwarded to client.
         /// </summary>
-        public void OnPairMessage(FxPair a, FxMessageType b) {
+        public void OnPairMessage(FxPair Pair, FxMessageType MessageType) {
             // The field is read twice, once for the test and once for the call, so a handler
             // cleared on another thread in between could still fault; copying it to a local first
             // would close that gap.
             if ((this.m_OnPairMessageDelegate != null)) {
-                this.m_OnPairMessageDelegate(a, b);
+                this.m_OnPairMessageDelegate(Pair, MessageType);
             }
         }
         
         /// <summary>
         /// Raised when the event is fired from BriraRaTraderApiEvents to be forwarded to client.
         /// </summary>
-        public void OnAccountMessage(FxAccount a, FxMessageType b) {
+        public void OnAccountMessage(FxAccount Account, FxMessageType MessageType) {
             if ((this.m_OnAccountMessageDelegate != null)) {
-                this.m_OnAccountMessageDelegate(a, b);
+                this.m_OnAccountMessageDelegate(Account, MessageType);
             }
         }
         
         /// <summary>
         /// Raised when the event is fired from BriraRaTraderApiEvents to be forwarded to client.
         /// </summary>
-        public void OnOrderMessage(FxOrder a, FxMessageType b) {
+        public void OnOrderMessage(FxOrder Order, FxMessageType MessageType) {
             if ((this.m_OnOrderMessageDelegate != null)) {
-                this.m_OnOrderMessageDelegate(a, b);
+                this.m_OnOrderMessageDelegate(Order, MessageType);
             }
         }
         
         /// <summary>
         /// Raised when the event is fired from BriraRaTraderApiEvents to be forwarded to client.
         /// </summary>
-        public void OnTradeMessage(FxTrade a, FxMessageType b) {
+        public void OnTradeMessage(FxTrade Trade, FxMessageType MessageType) {
             if ((this.m_OnTradeMessageDelegate != null)) {
-                this.m_OnTradeMessageDelegate(a, b);
+                this.m_OnTradeMessageDelegate(Trade, MessageType);
             }
         }
         
@@ -98,36 +98,36 @@ namespace FxComApiTrader {
         /// <summary>
         /// Raised when the event is fired from BriraRaTraderApiEvents to be forwarded to client.
         /// </summary>
-        public void OnError(FxError a) {
+        public void OnError(FxError Error) {
             if ((this.m_OnErrorDelegate != null)) {
-                this.m_OnErrorDelegate(a);
+                this.m_OnErrorDelegate(Error);
             }
         }
         
         /// <summary>
         /// Raised when the event is fired from BriraRaTraderApiEvents to be forwarded to client.
         /// </summary>
-        public void OnTextMessage(FxTextMessage a) {
+        public void OnTextMessage(FxTextMessage Text) {
             if ((this.m_OnTextMessageDelegate != null)) {
-                this.m_OnTextMessageDelegate(a);
+                this.m_OnTextMessageDelegate(Text);
             }
         }
         
         /// <summary>
         /// Raised when the event is fired from BriraRaTraderApiEvents to be forwarded to client.
         /// </summary>
-        public void OnMarginCallMessage(FxMarginCallMessage a) {
+        public void OnMarginCallMessage(FxMarginCallMessage Message) {
             if ((this.m_OnMarginCallMessageDelegate != null)) {
-                this.m_OnMarginCallMessageDelegate(a);
+                this.m_OnMarginCallMessageDelegate(Message);
             }
         }
         
         /// <summary>
         /// Raised when the event is fired from BriraRaTraderApiEvents to be forwarded to client.
         /// </summary>
-        public void OnStatusChange(FxConnectionStatus a) {
+        public void OnStatusChange(FxConnectionStatus Status) {
             if ((this.m_OnStatusChangeDelegate != null)) {
-                this.m_OnStatusChangeDelegate(a);
+                this.m_OnStatusChangeDelegate(Status);
             }
         }
         
@@ -415,23 +415,23 @@ namespace FxComApiTrader {
     [Guid("B9B7019C-2600-4675-9A8B-148212D40402")]
     public interface BriraRaTraderApiEvents {
         
-        void OnPairMessage(FxPair a, FxMessageType b);
+        void OnPairMessage(FxPair Pair, FxMessageType MessageType);
         
-        void OnAccountMessage(FxAccount a, FxMessageType b);
+        void OnAccountMessage(FxAccount Account, FxMessageType MessageType);
         
-        void OnOrderMessage(FxOrder a, FxMessageType b);
+        void OnOrderMessage(FxOrder Order, FxMessageType MessageType);
         
-        void OnTradeMessage(FxTrade a, FxMessageType b);
+        void OnTradeMessage(FxTrade Trade, FxMessageType MessageType);
         
         void OnRulesChange();
         
-        void OnError(FxError a);
+        void OnError(FxError Error);
         
-        void OnTextMessage(FxTextMessage a);
+        void OnTextMessage(FxTextMessage Text);
         
-        void OnMarginCallMessage(FxMarginCallMessage a);
+        void OnMarginCallMessage(FxMarginCallMessage Message);
         
-        void OnStatusChange(FxConnectionStatus a);
+        void OnStatusChange(FxConnectionStatus Status);
     }
     
     /// <summary>
