@@ -156,8 +156,8 @@ namespace FxComApiTrader {
     /// </summary>
     [ComImport()]
     [Guid("B9B7019C-2600-4675-9A8B-148212D4041B")]
-    [TypeLibType(((short)2))]
-    [ClassInterface(((short)0))]
+    [TypeLibType(TypeLibTypeFlags.FCanCreate)]
+    [ClassInterface(ClassInterfaceType.None)]
     public class FxAccountListClass : BriraRaAccountList, FxAccountList {
         
         /// <summary>
@@ -269,8 +269,8 @@ namespace FxComApiTrader {
     /// </summary>
     [ComImport()]
     [Guid("B9B7019C-2600-4675-9A8B-148212D40421")]
-    [TypeLibType(((short)2))]
-    [ClassInterface(((short)0))]
+    [TypeLibType(TypeLibTypeFlags.FCanCreate)]
+    [ClassInterface(ClassInterfaceType.None)]
     public class FxLotListClass : BriraRaLotList, FxLotList {
         
         /// <summary>
@@ -311,8 +311,8 @@ namespace FxComApiTrader {
     /// </summary>
     [ComImport()]
     [Guid("B9B7019C-2600-4675-9A8B-148212D4041C")]
-    [TypeLibType(((short)2))]
-    [ClassInterface(((short)0))]
+    [TypeLibType(TypeLibTypeFlags.FCanCreate)]
+    [ClassInterface(ClassInterfaceType.None)]
     public class FxOrderListClass : BriraRaOrderList, FxOrderList {
         
         /// <summary>
@@ -365,8 +365,8 @@ namespace FxComApiTrader {
     /// </summary>
     [ComImport()]
     [Guid("B9B7019C-2600-4675-9A8B-148212D4041A")]
-    [TypeLibType(((short)2))]
-    [ClassInterface(((short)0))]
+    [TypeLibType(TypeLibTypeFlags.FCanCreate)]
+    [ClassInterface(ClassInterfaceType.None)]
     public class FxPairListClass : BriraRaPairList, FxPairList {
         
         /// <summary>
@@ -394,8 +394,8 @@ namespace FxComApiTrader {
     /// </summary>
     [ComImport()]
     [Guid("B9B7019C-2600-4675-9A8B-148212D4041D")]
-    [TypeLibType(((short)2))]
-    [ClassInterface(((short)0))]
+    [TypeLibType(TypeLibTypeFlags.FCanCreate)]
+    [ClassInterface(ClassInterfaceType.None)]
     public class FxTradeListClass : BriraRaTradeList, FxTradeList {
         
         /// <summary>
