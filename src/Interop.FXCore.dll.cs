@@ -29,10 +29,8 @@ namespace FxComApiTrader
         private void Init()
         {
             IConnectionPoint tmpConnectionPoint = null;
-            // Interface ID of the outgoing event interface, built from its 16 raw bytes. It must
-            // stay in step with the interface the sinks answer to, or FindConnectionPoint finds
-            // nothing.
-            Guid tmpIID = new Guid(new byte[] { 156, 1, 183, 185, 0, 38, 117, 70, 154, 139, 20, 130, 18, 212, 4, 2 });
+            // Interface ID of the outgoing event interface, the one the sinks answer to.
+            Guid tmpIID = typeof(BriraRaTraderApiEvents).GUID;
             // Throws a COMException if the container has no connection point for this ID, so a
             // failed add leaves m_ConnectionPoint null and the next add tries again.
             m_ConnectionPointContainer.FindConnectionPoint(ref tmpIID, out tmpConnectionPoint);

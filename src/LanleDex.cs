@@ -408,8 +408,8 @@ namespace FxComApiTrader {
     }
     
     /// <summary>
-    /// The server's outgoing event interface, which each sink implements. Its IID must stay in
-    /// step with the one the event provider's Init builds, or the server finds no connection point.
+    /// The server's outgoing event interface, which each sink implements. The event provider's
+    /// Init asks the server for the connection point by its IID.
     /// </summary>
     [ComImport()]
     [Guid("B9B7019C-2600-4675-9A8B-148212D40402")]
