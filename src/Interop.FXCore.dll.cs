@@ -607,8 +607,8 @@ namespace FxComApiTrader
         {
             // Runs the finalization cleanup directly on the calling thread.
             Finalize();
-            // Keeps the garbage collector from running that cleanup a second time once Dispose has
-            // done it.
+            // The provider has no destructor, so the garbage collector never runs that cleanup
+            // itself; this call only follows the usual dispose pattern.
             GC.SuppressFinalize(this);
         }
     }

@@ -19,8 +19,8 @@ namespace FxComApiTrader {
         public BriraRaTraderApiEvents_OnPairMessageEventHandler m_OnPairMessageDelegate;
         
         /// <summary>
-        /// Each of these fields holds the combined handlers for one notification; the public
-        /// wrapper adds and removes handlers by combining into it, and null means no subscriber.
+        /// Each of these fields holds the handler for one notification. The event provider sets
+        /// only one of them on each sink, and null means no subscriber.
         /// </summary>
         public BriraRaTraderApiEvents_OnAccountMessageEventHandler m_OnAccountMessageDelegate;
         
